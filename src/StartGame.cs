@@ -6,8 +6,8 @@ public class StartGame : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Loads the saved "Level" as a build index, or scene 1 when none is saved.
-        SceneManager.LoadScene(PlayerPrefs.GetInt("Level", PlayerPrefs.GetInt("Level", 1)));
+        // Loads the saved "level" as a build index, or scene 1 when none is saved.
+        SceneManager.LoadScene(PlayerPrefs.GetInt("level", PlayerPrefs.GetInt("level", 1)));
     }
 
     // Update is called once per frame

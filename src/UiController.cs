@@ -42,12 +42,12 @@ public class UiController : MonoBehaviour
 
     public void ShowAd()
     {
-        
+        SDKManager.GetInstance().AdShowRequest_Unity(3, 1001);
     }
 
     public void ShowPrivacyPolicy()
     {
-        
+        Application.OpenURL("http://203.0.113.10:8001/privacy/privacy_game.html");
     }
     /// <summary>
     /// 再来一次

@@ -19,12 +19,12 @@ public class bloodon : MonoBehaviour
         }
     }
 
-    //set blood deactive
+    //set blood active
     public void bloodsson()
     {
         for (int i = 0; i < noofblood; i++)
         {
-            blood[i].SetActive(false);
+            blood[i].SetActive(true);
             
         }
     }

@@ -81,6 +81,11 @@ public class decider : MonoBehaviour
     IEnumerator waitforit()
     {
         yield return new WaitForSeconds(1.5f);
+        // A win or a dead hostage has ended the game meanwhile.
+        if (gameon == false)
+        {
+            yield break;
+        }
         gameon = false;
         GameObject.Find("aim").GetComponent<aimlookat>().gameon = false;
         losspanel.SetActive(true);
@@ -136,6 +141,7 @@ public class decider : MonoBehaviour
         losspanel.SetActive(false);
         count[0].SetActive(true);
         gameon = true;
+        GameObject.Find("aim").GetComponent<aimlookat>().gameon = true;
         noofchanges = 1;
     }
     public void Again()
