@@ -5,15 +5,18 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Unity's part: the scenes that the editor would hold, built in code and registered by build index.
-/// 0 is the menu; 1 and 2 are levels with one and two enemies.
+/// 0 is the menu; 1 to 3 are levels with as many enemies as their index.
 /// </summary>
 public static class scenes
 {
     public static void register()
     {
         Host.scenes[0] = menu;
-        Host.scenes[1] = () => level(1);
-        Host.scenes[2] = () => level(2);
+        for (int n = 1; n <= 3; n++)
+        {
+            int enemies = n;
+            Host.scenes[n] = () => level(enemies);
+        }
     }
 
     static GameObject make(string name, GameObject parent = null, string tag = "Untagged")
