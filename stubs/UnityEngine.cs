@@ -207,10 +207,6 @@ namespace UnityEngine
             return gameObject.GetComponent<T>();
         }
 
-        public T[] GetComponents<T>()
-        {
-            return gameObject.GetComponents<T>();
-        }
 
         internal Component copy(GameObject owner)
         {
