@@ -26,13 +26,14 @@ public static class scenes
         return o;
     }
 
-    static void button(string name, GameObject parent, UnityAction click = null)
+    static GameObject button(string name, GameObject parent, UnityAction click = null)
     {
         Button b = make(name, parent).AddComponent<Button>();
         if (click != null)
         {
             b.onClick.AddListener(click);
         }
+        return b.gameObject;
     }
 
     // A ragdoll part: its rotation stays frozen until it goes limp.
@@ -68,8 +69,7 @@ public static class scenes
         sounds();
         levelloder loader = make("menu").AddComponent<levelloder>();
         make("tiaokuan").AddComponent<TiaoKuan>();
-        button("moregame", null);
-        GameObject.Find("moregame").AddComponent<MoreGame>();
+        button("moregame", null).AddComponent<MoreGame>();
         soundswitch("sound").AddComponent<SoundControl>();
         GameObject loading = make("loading");
         loading.AddComponent<StartGame>();

@@ -188,7 +188,7 @@ namespace UnityEngine
             {
                 c.components.Add(k.copy(c));
             }
-            foreach (Transform t in transform.children.ToList())
+            foreach (Transform t in transform.children)
             {
                 t.gameObject.copy(c.transform);
             }
@@ -206,7 +206,6 @@ namespace UnityEngine
         {
             return gameObject.GetComponent<T>();
         }
-
 
         internal Component copy(GameObject owner)
         {

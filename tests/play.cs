@@ -23,6 +23,11 @@ public class play
         Host.overUI = false;
         Host.log.Clear();
         scenes.register();
+        open(scene);
+    }
+
+    static void open(int scene)
+    {
         Host.load(scene);
         Host.frame();
     }
@@ -76,15 +81,13 @@ public class play
         screen.BuTongYi();
         Assert.Equal(new[] { "Application.OpenURL http://203.0.113.10:8001/privacy/privacy_game.html",
             "Application.OpenURL http://203.0.113.10:8001/privacy/user_agreement_game.html", "Application.Quit" }, Host.log);
-        Host.load(0);
-        Host.frame();
+        open(0);
         consent = find("tiaokuan");
         Assert.True(consent.activeSelf);
         consent.GetComponent<TiaoKuan>().TongYi();
         Assert.False(consent.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("tongyi"));
-        Host.load(0);
-        Host.frame();
+        open(0);
         Assert.Null(find("tiaokuan"));
     }
 
@@ -99,13 +102,11 @@ public class play
         Assert.True(menuswitch.GetComponent<AudioSource>().mute);
         Assert.True(shown(menuswitch, "mic_Off") && !shown(menuswitch, "mic_On"));
 
-        Host.load(0);
-        Host.frame();
+        open(0);
         Assert.All(find("sounds").GetComponents<AudioSource>(), s => Assert.True(s.mute));
         Assert.False(shown(find("sound"), "mic_On"));
 
-        Host.load(1);
-        Host.frame();
+        open(1);
         Assert.All(find("sounds").GetComponents<AudioSource>(), s => Assert.True(s.mute));
         GameObject levelswitch = find("sound");
         AudioSource own = levelswitch.GetComponent<AudioSource>();
@@ -133,14 +134,12 @@ public class play
         Assert.Equal(1, Host.active);
 
         PlayerPrefs.SetInt("level", 2);
-        Host.load(0);
-        Host.frame();
+        open(0);
         find("play").GetComponent<Button>().onClick.Invoke();
         Host.frame();
         Assert.Equal(2, Host.active);
 
-        Host.load(0);
-        Host.frame();
+        open(0);
         find("start").GetComponent<Button>().onClick.Invoke();
         Host.frame();
         Assert.Equal(2, Host.active);
@@ -276,8 +275,7 @@ public class play
         Assert.NotSame(old, counter);
         Assert.Empty(ads);
 
-        Host.load(2);
-        Host.frame();
+        open(2);
         old = counter;
         old.RestartGame();
         Host.frame();
@@ -369,8 +367,7 @@ public class play
         Assert.Null(find("D3"));
         Assert.NotNull(find("D2"));
 
-        Host.load(1);
-        Host.frame();
+        open(1);
         release();
         release();
         release();
