@@ -18,8 +18,8 @@ public class aimlookat : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Aiming is skipped while the first touch is over UI.
-        if (!EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+        // Aiming is skipped while the first touch, or the mouse (-1) when no finger is down, is over UI.
+        if (!EventSystem.current.IsPointerOverGameObject(Input.touchCount > 0 ? Input.GetTouch(0).fingerId : -1))
         {
             if (gameon)
             {

@@ -365,11 +365,13 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Reads the pointer that the host set; the pointer is finger 0.
+    /// Reads the pointer that the host set; the pointer is a mouse, so no finger is down.
     /// </summary>
     public static class Input
     {
         public static Vector3 mousePosition => Host.pointer;
+
+        public static int touchCount => 0;
 
         public static bool GetMouseButtonDown(int button)
         {
@@ -383,6 +385,10 @@ namespace UnityEngine
 
         public static Touch GetTouch(int index)
         {
+            if (index >= touchCount)
+            {
+                throw new ArgumentException("Index out of bounds.");
+            }
             return new Touch { fingerId = index };
         }
     }
