@@ -13,7 +13,7 @@ public class UiController : MonoBehaviour
         // Build index 1 skips the interstitial, so the first level transition shows no ad.
         if(SceneManager.GetActiveScene().buildIndex!=1)
         {
-            SDKManager.GetInstance().AdShowRequest_Unity(3, 1001);
+            SDKManager.GetInstance().AdShowRequest_Unity((int)AdType.ShowNativeBanner, 1001);
         }
         
         // Saves the index of the level about to load so play can resume there.
@@ -42,7 +42,7 @@ public class UiController : MonoBehaviour
 
     public void ShowAd()
     {
-        SDKManager.GetInstance().AdShowRequest_Unity(3, 1001);
+        SDKManager.GetInstance().AdShowRequest_Unity((int)AdType.ShowNativeBanner, 1001);
     }
 
     public void ShowPrivacyPolicy()

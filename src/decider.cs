@@ -153,13 +153,13 @@ public class decider : MonoBehaviour
         if (SDKManager.GetInstance().symbol == "233")
         {
             SDKManager.GetInstance().videoState = "233res";
-            SDKManager.GetInstance().AdShowRequest_Unity(5, 3001);
+            SDKManager.GetInstance().AdShowRequest_Unity((int)AdType.ShowInterstitialAd, 3001);
         }
         else
         {
             if (SceneManager.GetActiveScene().buildIndex != 1)
             {
-                SDKManager.GetInstance().AdShowRequest_Unity(4, 2001);
+                SDKManager.GetInstance().AdShowRequest_Unity((int)AdType.CloseNativeBanner, 2001);
             }
             SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
         }
@@ -168,13 +168,13 @@ public class decider : MonoBehaviour
     {
         if (SDKManager.GetInstance().symbol != "OPPO")
         {
-            SDKManager.GetInstance().AdShowRequest_Unity(3, 1001);
+            SDKManager.GetInstance().AdShowRequest_Unity((int)AdType.ShowNativeBanner, 1001);
         }
         SceneManager.LoadScene(0);
     }
     public void OpenSet()
     {
-        SDKManager.GetInstance().AdShowRequest_Unity(3, 1001);
+        SDKManager.GetInstance().AdShowRequest_Unity((int)AdType.ShowNativeBanner, 1001);
         setUI.SetActive(true);
     }
     public void CloseSet()
@@ -184,7 +184,7 @@ public class decider : MonoBehaviour
     public void Skip()
     {
         SDKManager.GetInstance().videoState = "skip";
-        SDKManager.GetInstance().AdShowRequest_Unity(5, 3001);
+        SDKManager.GetInstance().AdShowRequest_Unity((int)AdType.ShowInterstitialAd, 3001);
     }
     public void ClickMic()
     {
@@ -220,15 +220,15 @@ public class decider : MonoBehaviour
         {
             if (SDKManager.GetInstance().winCount == 1)
             {
-                SDKManager.GetInstance().AdShowRequest_Unity(3, 1001);
+                SDKManager.GetInstance().AdShowRequest_Unity((int)AdType.ShowNativeBanner, 1001);
             }
             else if (SDKManager.GetInstance().winCount == 2)
             {
-                SDKManager.GetInstance().AdShowRequest_Unity(3, 1001);
+                SDKManager.GetInstance().AdShowRequest_Unity((int)AdType.ShowNativeBanner, 1001);
             }
             else
             {
-                SDKManager.GetInstance().AdShowRequest_Unity(4, 2001);
+                SDKManager.GetInstance().AdShowRequest_Unity((int)AdType.CloseNativeBanner, 2001);
                 SDKManager.GetInstance().winCount = 0;
             }
         }
