@@ -203,12 +203,12 @@ public class decider : MonoBehaviour
             PlayerPrefs.SetInt("mic", 1);
         }
     }
-    public void MicControl(bool play)
+    public void MicControl(bool mute)
     {
         // A true argument mutes. The mic_Off button is shown whenever the stored "mic" value is 1.
         for (int i = 0; i < audioSources.Length; i++)
         {
-            audioSources[i].mute = play;
+            audioSources[i].mute = mute;
         }
     }
     public void ResShow()

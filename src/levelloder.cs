@@ -29,11 +29,11 @@ public class levelloder : MonoBehaviour
         // This loads the stored build index, or index 1 when no "level" key has been saved yet.
         SceneManager.LoadScene(PlayerPrefs.GetInt("level", 1));
     }
-    public void MicControl(bool play)
+    public void MicControl(bool mute)
     {
         for (int i = 0; i < audioSources.Length; i++)
         {
-            audioSources[i].mute = play;
+            audioSources[i].mute = mute;
         }
     }
 }
