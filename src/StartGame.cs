@@ -7,7 +7,7 @@ public class StartGame : MonoBehaviour
     void Start()
     {
         // Loads the saved "level" as a build index, or scene 1 when none is saved.
-        SceneManager.LoadScene(PlayerPrefs.GetInt("level", PlayerPrefs.GetInt("level", 1)));
+        SceneManager.LoadScene(PlayerPrefs.GetInt("level", 1));
     }
 
     // Update is called once per frame
