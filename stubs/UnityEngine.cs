@@ -383,13 +383,10 @@ namespace UnityEngine
             return Host.up;
         }
 
+        // No finger is ever down, so every index is out of bounds.
         public static Touch GetTouch(int index)
         {
-            if (index >= touchCount)
-            {
-                throw new ArgumentException("Index out of bounds.");
-            }
-            return new Touch { fingerId = index };
+            throw new ArgumentException("Index out of bounds.");
         }
     }
 
